@@ -1482,9 +1482,9 @@ public class TrackDatas{
 
             newEnvType = etype;
 
-            // The piece name is built as "<from>To<to>" from the enum names and parsed ignoring
+            // The piece name is built as "Z<from>To<to>" from the enum names and parsed ignoring
             // case. Enum.Parse throws if no PieceType member has that exact name.
-            string pieceName = type + "To" + etype;
+            string pieceName = "Z" + type + "To" + etype;
             newType = (PieceType)Enum.Parse(typeof(PieceType), pieceName, true);
 
             return newType;
@@ -1495,7 +1495,7 @@ public class TrackDatas{
         // Count-1. An empty postEnvSets list makes the indexing below throw.
         int index = UnityEngine.Random.Range(0, postTypes.Count);
         newEnvType = postTypes[index];
-        string newPieceName = type + "To" + postTypes[index];
+        string newPieceName = "Z" + type + "To" + postTypes[index];
         newType = (PieceType) Enum.Parse(typeof(PieceType), newPieceName, true);
 
         return newType;
