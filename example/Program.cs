@@ -21,8 +21,8 @@ Console.WriteLine("First zone, tutorial not completed: " + TrackDatas.CalcFirstE
 PlayerInfo.Instance.tutorialCompleted = true;
 TrackDatas.SetEnvSetOrder(new[] { EnvType.Mine, EnvType.Rock, EnvType.Snow });
 Console.WriteLine("First zone, fixed order Mine, Rock, Snow: " + TrackDatas.CalcFirstEnvType);
-EnvType zone = EnvType.Forest;
-for (int i = 0; i < 3; ++i)
+EnvType zone = TrackDatas.CalcFirstEnvType;
+for (int i = 0; i < 4; ++i)
 {
     PieceType piece = TrackDatas.NextEnv(zone, out next);
     Console.WriteLine("  from " + zone + ": " + piece + ", next zone " + next);

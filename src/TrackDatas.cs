@@ -30,8 +30,8 @@ public class TrackDatas{
     private static bool EnvSetRandom = false;
 
     /// <summary>
-    /// This is the position of the next entry NextEnv reads from EnvSetOrder. It only goes up.
-    /// Restart and SetEnvSetOrder put it back to 0.
+    /// This is the position of the next entry NextEnv reads from EnvSetOrder. It goes up and wraps
+    /// to 0 at the end. Restart and SetEnvSetOrder put it back to 0.
     /// </summary>
     private static int EnvSetIndex = 0;
 
@@ -1475,10 +1475,14 @@ public class TrackDatas{
         // EnvSetOrder, and the piece name still starts from the current type.
         if (FixEnvSetOrder)
         {
-            // The index is not wrapped. Once it reaches the end of EnvSetOrder, for example the
-            // 6th call with the 5-entry default, the array access throws.
+            // The index wraps at the end of EnvSetOrder. An entry that is the current zone, such
+            // as the first entry that CalcFirstEnvType starts the game in, is skipped.
+            if (EnvSetOrder[EnvSetIndex] == (int)type)
+            {
+                EnvSetIndex = (EnvSetIndex + 1) % EnvSetOrder.Length;
+            }
             etype = FindEnvData(EnvSetOrder[EnvSetIndex]).envType;
-            ++EnvSetIndex;
+            EnvSetIndex = (EnvSetIndex + 1) % EnvSetOrder.Length;
 
             newEnvType = etype;
 

@@ -147,6 +147,15 @@ public class TrackDatasTests : IDisposable
         TrackDatas.Restart();
         Assert.Equal(PieceType.ZRockToMine, TrackDatas.NextEnv(EnvType.Rock, out next));
         Assert.Equal(EnvType.Mine, next);
+
+        // The game starts in the first entry; the walk goes on past the end of the order.
+        PlayerInfo.Instance.tutorialCompleted = true;
+        TrackDatas.Restart();
+        EnvType zone = TrackDatas.CalcFirstEnvType;
+        foreach (EnvType expected in new[] { EnvType.Rock, EnvType.Snow, EnvType.Mine, EnvType.Rock })
+        {
+            Assert.Equal("Z" + zone + "To" + expected, TrackDatas.NextEnv(zone, out zone).ToString());
+        }
     }
 
     [Fact]
