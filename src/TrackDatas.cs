@@ -88,12 +88,12 @@ public class TrackDatas{
         // The path is built from Application.dataPath, so the file lands inside the project's
         // Resources folder. LoadEnvData reads it back through Resources.Load as "Text/EnvData",
         // without the extension.
-        string dataParh = Application.dataPath + "/Resources/Text/EnvData.txt";
+        string filepath = Application.dataPath + "/Resources/Text/EnvData.txt";
         
-        if(File.Exists(dataParh))
-            File.Delete(dataParh);
+        if(File.Exists(filepath))
+            File.Delete(filepath);
         
-        File.WriteAllText(dataParh, convertString);
+        File.WriteAllText(filepath, convertString);
         
         return true;
     }
