@@ -1460,15 +1460,12 @@ public class TrackDatas{
     /// </summary>
     public static EnvData FindEnvData(int type)
     {
-        EnvType etype = (EnvType)type;
-        return FindEnvData(etype);
+        return FindEnvData((EnvType)type);
     }
     
     //prepiece.type, nextType
     public static PieceType NextEnv(EnvType type, out EnvType newEnvType)
     {
-        // Both branches overwrite this value before returning.
-        PieceType newType = PieceType.ZForestStaight;
         EnvType etype = type;
 
         // Fixed-order mode ignores the current zone's postEnvSets. The zone comes from
@@ -1489,9 +1486,7 @@ public class TrackDatas{
             // The piece name is built as "Z<from>To<to>" from the enum names and parsed ignoring
             // case. Enum.Parse throws if no PieceType member has that exact name.
             string pieceName = "Z" + type + "To" + etype;
-            newType = (PieceType)Enum.Parse(typeof(PieceType), pieceName, true);
-
-            return newType;
+            return (PieceType)Enum.Parse(typeof(PieceType), pieceName, true);
         }
         
         List<EnvType> postTypes = FindEnvData(etype).postEnvSets;
@@ -1500,9 +1495,7 @@ public class TrackDatas{
         int index = UnityEngine.Random.Range(0, postTypes.Count);
         newEnvType = postTypes[index];
         string newPieceName = "Z" + type + "To" + postTypes[index];
-        newType = (PieceType) Enum.Parse(typeof(PieceType), newPieceName, true);
-
-        return newType;
+        return (PieceType) Enum.Parse(typeof(PieceType), newPieceName, true);
     }
 
     /// <summary>
